@@ -96,6 +96,28 @@ namespace OBDANEX
                 break;
             }
         }
+        // Puts back the backup that btnImport_Click took before it changed the database
+        public void RestoreDatabase()
+        {
+            try
+            {
+                WriteLog("Restoring the database from the backup");
+                Connect("MASTER");
+                try
+                {
+                    SQLCONN.GetDataTable("RESTORE DATABASE RPOS7 FROM DISK = @BackupFile WITH REPLACE", new[] { new SqlParameter("@BackupFile", Application.StartupPath + @"\rpos7.bak") });
+                    WriteLog("Database restored");
+                }
+                finally
+                {
+                    Connect("RPOS7");
+                }
+            }
+            catch (Exception ex)
+            {
+                WriteLog(ex.Message, true, "Form1", "RestoreDatabase");
+            }
+        }
         public void ClearControls()
         {
             try
