@@ -1,0 +1,108 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace OBDANEX.Tests
+{
+    // OBDANEX.exe 0: the import from a G-DATA file chosen on disk
+    [Trait("Mode", "0")]
+    public class FileModeTests
+    {
+        const string KnownItem = "EMULSION WHITE 1 LTR|V1001|EMULSION|1 LTR|WHITE|INTERIOR";
+        const string NewItem = "ENAMEL RED 4 LTR|V2001|ENAMEL|4 LTR|RED|EXTERIOR";
+
+        static void Type(Form1 form, string keys)
+        {
+            foreach (char key in keys)
+            {
+                var e = new KeyPressEventArgs(key);
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.TxtVatPerc, new object[] { e });
+                if (e.KeyChar != '\0' && !e.Handled)
+                {
+                    form.TxtVatPerc.Text = e.KeyChar == '\b' ? form.TxtVatPerc.Text.Remove(form.TxtVatPerc.Text.Length - 1) : form.TxtVatPerc.Text + e.KeyChar;
+                }
+            }
+        }
+
+        [Fact]
+        public void StartShowsTheImportPanelWithItem1sVatRate()
+        {
+            using (var stage = new Stage())
+            {
+                stage.Run(form =>
+                {
+                    Assert.True(form.PanelImport.Visible);
+                    Assert.False(form.PanelDownload.Visible);
+                    Assert.Equal("G-DATA Import - From File", form.LblImportFrom.Text);
+                    Assert.Equal("12.5", form.TxtVatPerc.Text);
+                });
+                Assert.Empty(stage.Messages);
+            }
+        }
+
+        [Fact]
+        public void VatKeyFilterTakesDigitsOneDotTwoDecimalsUpTo99()
+        {
+            using (var stage = new Stage())
+            {
+                stage.Run(form =>
+                {
+                    form.TxtVatPerc.Text = "";
+                    Type(form, "1a2.5.78");
+                    Assert.Equal("12.57", form.TxtVatPerc.Text);
+                    Type(form, "\b\b\b\b9");
+                    Assert.Equal("19", form.TxtVatPerc.Text);
+                    form.TxtVatPerc.Text = "9";
+                    Type(form, "95.5");
+                    Assert.Equal("99.", form.TxtVatPerc.Text);
+                });
+            }
+        }
+
+        [Fact]
+        public void ImportWritesThePackageAndAppliesTheVatToNewItemsOnly()
+        {
+            using (var stage = new Stage())
+            {
+                stage.Run(form =>
+                {
+                    form.TxtPath.Text = Stage.Package(form, "1.0", KnownItem, NewItem);
+                    form.TxtVatPerc.Text = "5";
+                    stage.Answers.Enqueue(DialogResult.Yes);
+                    form.btnImport.PerformClick();
+                    Assert.True(form.IsDisposed);
+                });
+                Assert.Equal("GDATA VERSION  Succesfully imported", stage.Messages.Last());
+                Assert.Equal(2, stage.Query("select * from MED_SHADE_CARD").Rows.Count);
+                Assert.Equal(460d, stage.Value("select max(MSC_MAX_RATE) from MED_SHADE_CARD"));
+                Assert.Equal(2, stage.Query("select * from AP_ITEM").Rows.Count);
+                Assert.Equal("1.0", stage.Value("select GDATA_VERSION from AP_GDATA_VERHISTORY"));
+                Assert.Equal(2L, Convert.ToInt64(stage.Value("select mih_saletax_code from med_item_hdr where mih_vendor_code = 'V2001'")));
+                Assert.Equal(3L, Convert.ToInt64(stage.Value("select mih_saletax_code from med_item_hdr where mih_vendor_code = 'V1001'")));
+                var status = stage.Query("select AP_STATUS, AP_MIT_STATUS, AP_VERSION from AP_IMPORT_STATUS").Rows.Cast<DataRow>().Single();
+                Assert.Equal(new object[] { "Success", "SUCCESS", "1.0" }, status.ItemArray);
+            }
+        }
+
+        [Fact]
+        public void ExitIsRefusedWhileAnImportRuns()
+        {
+            using (var stage = new Stage())
+            {
+                stage.Run(form =>
+                {
+                    form.btnImport.Enabled = false;
+                    form.Close();
+                    Assert.False(form.IsDisposed);
+                    form.btnImport.Enabled = true;
+                    form.btnExit.PerformClick();
+                    Assert.True(form.IsDisposed);
+                });
+            }
+        }
+    }
+}
