@@ -34,3 +34,10 @@ CREATE TABLE AP_GDATA_VERHISTORY (
 CREATE TABLE AP_IMPORT_STATUS (
   AP_ID INTEGER PRIMARY KEY AUTOINCREMENT, AP_VERSION TEXT, AP_BEGIN_TIME TEXT, AP_END_TIME TEXT,
   AP_TIME_TAKEN INTEGER, AP_STATUS TEXT, AP_MIT_STATUS TEXT);
+
+-- Stand-in stored procedures: server.py runs BODY (one SQLite statement) for `exec NAME a, b, ...`
+-- (or bare `NAME a, b, ...`) with :p1, :p2, ... bound to the arguments; OBJECT_ID finds them here.
+CREATE TABLE stub_procedures (name TEXT PRIMARY KEY, body TEXT);
+-- Proc_AP_ShadeMarginTaxRepost(tax %, product, shade, packing): a shade's selling price may not exceed its MRP.
+INSERT INTO stub_procedures VALUES ('Proc_AP_ShadeMarginTaxRepost',
+  'UPDATE MED_SHADE_CARD SET MSC_MAX_RATE = MSC_MRP WHERE MSC_MAX_RATE > MSC_MRP AND MSC_ITEMHDR_PRODNAME = :p2');
