@@ -18,7 +18,7 @@ if ! listening "$sql_port"; then
   started+=($!)
 fi
 if ! listening "$cloud_port"; then
-  python3 -m http.server --bind 127.0.0.1 "$cloud_port" --directory stubs/cloud >/dev/null 2>&1 &
+  python3 stubs/cloud/serve.py "$cloud_port" 2>/dev/null &
   started+=($!)
 fi
 for _ in $(seq 50); do listening "$sql_port" && listening "$cloud_port" && break; sleep 0.2; done

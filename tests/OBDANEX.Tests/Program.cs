@@ -9,7 +9,7 @@ namespace OBDANEX.Tests
     {
         public static int Main(string[] args)
         {
-            var runnerArgs = args.Skip(1).Concat(new[] { "-trait", "Mode=" + args[0], "-parallel", "none" }).ToArray();
+            var runnerArgs = args.Skip(1).Concat(new[] { "-trait", "Mode=" + args[0], "-parallelMode", "none" }).ToArray();
             int result = Xunit.Runner.InProc.SystemConsole.ConsoleRunner.Run(runnerArgs).GetAwaiter().GetResult();
             Console.Out.Flush();
             Environment.Exit(result); // Mono aborts when the runner's threads are left to end by themselves

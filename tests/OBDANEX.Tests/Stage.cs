@@ -20,7 +20,7 @@ namespace OBDANEX.Tests
     public sealed class Stage : IDisposable
     {
         public static readonly string Bin = Application.StartupPath;
-        static readonly string Repo = Path.GetFullPath(Path.Combine(Bin, "..", "..", "..", ".."));
+        static readonly string Repo = Path.GetFullPath(Path.Combine(Bin, "..", "..", "..", "..", ".."));
         const string Password = "Test#Pass";
         readonly List<Process> Servers = new List<Process>();
         readonly string SqlServer;
@@ -81,7 +81,7 @@ namespace OBDANEX.Tests
         public string ServeCloud(string folder, string listName)
         {
             int port = FreePort();
-            Servers.Add(Serve(port, $"-m http.server --bind 127.0.0.1 {port} --directory \"{folder}\""));
+            Servers.Add(Serve(port, $"\"{Repo}/stubs/cloud/serve.py\" {port} \"{folder}\""));
             string url = $"http://127.0.0.1:{port}/";
             File.WriteAllText(Path.Combine(Bin, "GDATA_Config.xml"), $"<OBDANEX><URL>{url}{listName}</URL></OBDANEX>");
             return url;
@@ -175,7 +175,7 @@ namespace OBDANEX.Tests
                 row["CAT6"] = item[5];
                 row["MRP"] = "460";
                 row["SellingPrice"] = "450";
-                var shade = shades.Rows.Add(shades.Columns.Cast<DataColumn>().Select(c => c.ColumnName.StartsWith("MSC_COL") || c.ColumnName.Contains("NAME") ? "" : "0").ToArray());
+                var shade = shades.Rows.Add(shades.Columns.Cast<DataColumn>().Select(c => "0").ToArray());
                 shade["MSC_AUTOID"] = shades.Rows.Count;
                 shade["MSC_ITEMHDR_PRODNAME"] = item[2];
                 shade["MSC_MRP"] = "460";
