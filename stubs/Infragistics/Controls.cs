@@ -54,8 +54,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 {
     public enum ViewStyle { Standard }
 
-    // Shows its Text like a label.
-    public class UltraStatusBar : Label, ISupportInitialize
+    public class UltraStatusBar : StatusBar, ISupportInitialize
     {
         Appearance a;
         public Appearance Appearance { get => a; set { a = value; value?.ApplyTo(this); } }
