@@ -12,8 +12,8 @@ namespace OBDANEX.Tests
     [Trait("Mode", "0")]
     public class FileModeTests
     {
-        const string KnownItem = "EMULSION WHITE 1 LTR|V1001|EMULSION|1 LTR|WHITE|INTERIOR";
-        const string NewItem = "ENAMEL RED 4 LTR|V2001|ENAMEL|4 LTR|RED|EXTERIOR";
+        public const string KnownItem = "EMULSION WHITE 1 LTR|V1001|EMULSION|1 LTR|WHITE|INTERIOR";
+        public const string NewItem = "ENAMEL RED 4 LTR|V2001|ENAMEL|4 LTR|RED|EXTERIOR";
 
         static void Type(Form1 form, string keys)
         {
@@ -64,6 +64,21 @@ namespace OBDANEX.Tests
         }
 
         [Fact]
+        public void FolderButtonChoosesAZipFile()
+        {
+            using (var stage = new Stage())
+            {
+                stage.Run(form =>
+                {
+                    stage.FileToChoose = Stage.Package(form, "1.0", NewItem);
+                    form.btnfolder.PerformClick();
+                    Assert.Equal(stage.FileToChoose, form.TxtPath.Text);
+                });
+                Assert.Equal(new[] { "Zip files (*.ZIP)" }, stage.Messages);
+            }
+        }
+
+        [Fact]
         public void ImportWritesThePackageAndAppliesTheVatToNewItemsOnly()
         {
             using (var stage = new Stage())
@@ -81,8 +96,8 @@ namespace OBDANEX.Tests
                 Assert.Equal(460d, stage.Value("select max(MSC_MAX_RATE) from MED_SHADE_CARD"));
                 Assert.Equal(2, stage.Query("select * from AP_ITEM").Rows.Count);
                 Assert.Equal("1.0", stage.Value("select GDATA_VERSION from AP_GDATA_VERHISTORY"));
-                Assert.Equal(2L, Convert.ToInt64(stage.Value("select mih_saletax_code from med_item_hdr where mih_vendor_code = 'V2001'")));
-                Assert.Equal(3L, Convert.ToInt64(stage.Value("select mih_saletax_code from med_item_hdr where mih_vendor_code = 'V1001'")));
+                Assert.Equal(2, stage.Value("select mih_saletax_code from med_item_hdr where mih_vendor_code = 'V2001'"));
+                Assert.Equal(3, stage.Value("select mih_saletax_code from med_item_hdr where mih_vendor_code = 'V1001'"));
                 var status = stage.Query("select AP_STATUS, AP_MIT_STATUS, AP_VERSION from AP_IMPORT_STATUS").Rows.Cast<DataRow>().Single();
                 Assert.Equal(new object[] { "Success", "SUCCESS", "1.0" }, status.ItemArray);
             }

@@ -26,6 +26,7 @@ namespace OBDANEX.Tests
         readonly string SqlServer;
         public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public readonly List<string> Messages = new List<string>();
+        public string FileToChoose;
 
         public Stage(string settingsPassword = Password)
         {
@@ -109,10 +110,20 @@ namespace OBDANEX.Tests
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && answered.Add(f)).ToList())
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && answered.Add(f)).ToList())
                     {
-                        Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+                        var field = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (field != null)
+                        {
+                            Messages.Add((string)field.GetValue(box));
+                            box.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+                            continue;
+                        }
+                        // the file dialog: its file types are kept, then FileToChoose is typed in and opened, or it is cancelled
+                        var controls = All(box.Controls).ToList();
+                        Messages.Add(controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDownList).Text);
+                        controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileToChoose;
+                        controls.OfType<Button>().Single(b => b.Text == (FileToChoose == null ? "Cancel" : "Open")).PerformClick();
                     }
                 };
                 timer.Start();
@@ -132,12 +143,21 @@ namespace OBDANEX.Tests
                 timer.Stop();
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
-            thread.Join();
+            if (!thread.Join(TimeSpan.FromMinutes(2)))
+            {
+                throw new TimeoutException("Form1 did not finish in 2 minutes; messages: " + string.Join(" | ", Messages));
+            }
             if (failure != null)
             {
                 ExceptionDispatchInfo.Capture(failure).Throw();
             }
+        }
+
+        static IEnumerable<Control> All(Control.ControlCollection controls)
+        {
+            return controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c.Controls)));
         }
 
         public static void WaitFor(Func<bool> condition, int seconds = 60)
