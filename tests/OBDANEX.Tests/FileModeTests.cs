@@ -15,12 +15,17 @@ namespace OBDANEX.Tests
         public const string KnownItem = "EMULSION WHITE 1 LTR|V1001|EMULSION|1 LTR|WHITE|INTERIOR";
         public const string NewItem = "ENAMEL RED 4 LTR|V2001|ENAMEL|4 LTR|RED|EXTERIOR";
 
+        static void Raise(Control control, string onEvent, EventArgs e)
+        {
+            typeof(Control).GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
         static void Type(Form1 form, string keys)
         {
             foreach (char key in keys)
             {
                 var e = new KeyPressEventArgs(key);
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.TxtVatPerc, new object[] { e });
+                Raise(form.TxtVatPerc, "OnKeyPress", e);
                 if (e.KeyChar != '\0' && !e.Handled)
                 {
                     form.TxtVatPerc.Text = e.KeyChar == '\b' ? form.TxtVatPerc.Text.Remove(form.TxtVatPerc.Text.Length - 1) : form.TxtVatPerc.Text + e.KeyChar;
@@ -104,12 +109,15 @@ namespace OBDANEX.Tests
         }
 
         [Fact]
-        public void ExitIsRefusedWhileAnImportRuns()
+        public void ExitIsRefusedWhileAnImportRunsAndAltF4IsSwallowed()
         {
             using (var stage = new Stage())
             {
                 stage.Run(form =>
                 {
+                    var altF4 = new KeyEventArgs(Keys.Alt | Keys.F4);
+                    Raise(form, "OnKeyDown", altF4);
+                    Assert.True(altF4.SuppressKeyPress);
                     form.btnImport.Enabled = false;
                     form.Close();
                     Assert.False(form.IsDisposed);
@@ -117,6 +125,21 @@ namespace OBDANEX.Tests
                     form.btnExit.PerformClick();
                     Assert.True(form.IsDisposed);
                 });
+            }
+        }
+
+        [Fact]
+        public void WriteLogShowsTheLineAndKeepsItInTheErrorLog()
+        {
+            using (var stage = new Stage())
+            {
+                string line = "log line " + Guid.NewGuid();
+                stage.Run(form =>
+                {
+                    form.WriteLog(line, true, "Form1", "Test");
+                    Assert.Contains(line, form.RTBLog.Text);
+                });
+                Assert.EndsWith(" ERROR Form1.Test: " + line, File.ReadAllLines(Path.Combine(Stage.Bin, "ErrorLog.txt")).Last());
             }
         }
     }
