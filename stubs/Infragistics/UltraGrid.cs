@@ -30,11 +30,11 @@ namespace Infragistics.Win.UltraWinGrid
         public DefaultableBoolean UseOsThemes { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
 
-        // Binds anew even when the same list comes again, so rows added to it since show up.
+        // Binds anew even when the same list comes again, so rows added to it since show up; only another list is a new layout.
         public new object DataSource
         {
             get => base.DataSource;
-            set { raised = false; base.DataSource = null; base.DataSource = value; }
+            set { raised &= ReferenceEquals(value, base.DataSource); base.DataSource = null; base.DataSource = value; }
         }
 
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)

@@ -86,6 +86,7 @@ namespace OBDANEX.Tests
         [Fact]
         public void ImportWritesThePackageAndAppliesTheVatToNewItemsOnly()
         {
+            (bool AboveLog, int Rows) grid = default;
             using (var stage = new Stage())
             {
                 stage.Run(form =>
@@ -93,9 +94,11 @@ namespace OBDANEX.Tests
                     form.TxtPath.Text = Stage.Package(form, "1.0", KnownItem, NewItem);
                     form.TxtVatPerc.Text = "5";
                     stage.Answers.Enqueue(DialogResult.Yes);
+                    stage.OnMessage = message => grid = (form.GrdVersioninfo.Bottom <= form.RTBLog.Top, form.GrdVersioninfo.Rows.Count);
                     form.btnImport.PerformClick();
                     Assert.True(form.IsDisposed);
                 });
+                Assert.Equal((true, 4), grid); // at the success message: the version grid (its header and three rows) above the log box
                 Assert.Equal("GDATA VERSION  Succesfully imported", stage.Messages.Last());
                 Assert.Equal(2, stage.Query("select * from MED_SHADE_CARD").Rows.Count);
                 Assert.Equal(460d, stage.Value("select max(MSC_MAX_RATE) from MED_SHADE_CARD"));
