@@ -5,9 +5,10 @@ A small TDS 7.4 server (PRELOGIN without encryption, LOGIN7, SQL batches, RPC sp
 ATTENTION) on 127.0.0.1 over SQLite: one file per database in --data DIR (DIR/RPOS7.db is made
 from rpos7.sql beside this file, DIR/MASTER.db is empty). The T-SQL shapes that OBDANEX sends are
 rewritten into SQLite by regular expressions; everything else goes to SQLite unchanged.
+RESTORE DATABASE X is refused (3101) while another connected session uses X, as SQL Server does.
 Usage: python3 stubs/sqlserver/server.py --port PORT --data DIR --password PASSWORD
 """
-import argparse, datetime, os, re, socketserver, sqlite3, struct
+import argparse, datetime, os, re, socket, socketserver, sqlite3, struct
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 FLAGS = re.I | re.S
@@ -18,6 +19,7 @@ ERRORS = ((r'no such table: (?:\w+\.)?(\S+)', 208, "Invalid object name '%s'."),
           (r'incomplete input', 102, "Incorrect syntax near the end of the input."),
           (r'no such column: (\S+)', 207, "Invalid column name '%s'."))
 ARGS = None
+SESSIONS = set()  # the connected sessions, each with the database it uses in .dbname
 
 
 class SqlError(Exception):
@@ -177,8 +179,22 @@ UPDATE_FROM = re.compile(r'\s*update\s+(\w+)\s+set\s+(.*?)\s+from\s+(\w+)\s+(?:a
                          r'(?:\s+(?:inner\s+)?join\s+(\w+)\s+(?:as\s+)?(\w+)\s+on\s+(.*?))?(?:\s+where\s+(.*))?$', FLAGS)
 
 
+def in_use(name, by):  # another session still connected to the database name: a closed socket no longer counts
+    for other in list(SESSIONS):
+        if other is not by and other.dbname == name.upper():
+            try:
+                if other.request.recv(1, socket.MSG_PEEK | socket.MSG_DONTWAIT) == b'':
+                    continue
+            except BlockingIOError:
+                pass
+            except OSError:
+                continue
+            return True
+    return False
+
+
 class Session(socketserver.BaseRequestHandler):
-    db = None
+    db = dbname = None
 
     def handle(self):
         try:
@@ -198,6 +214,7 @@ class Session(socketserver.BaseRequestHandler):
         except (ConnectionError, OSError):
             pass
         finally:
+            SESSIONS.discard(self)
             if self.db:
                 self.db.close()
 
@@ -235,7 +252,8 @@ class Session(socketserver.BaseRequestHandler):
         if password != ARGS.password:
             return error(18456, "Login failed for user '%s'." % user, 14) + done(2)
         try:
-            self.db = connect(name)
+            self.db, self.dbname = connect(name), name.upper()
+            SESSIONS.add(self)
         except SqlError as e:
             return error(e.number, str(e), e.cls) + done(2)
         ack = b'\x01\x74\x00\x00\x04' + b_varchar('SQL Server stand-in') + bytes([11, 0, 0, 1])
@@ -325,6 +343,8 @@ class Session(socketserver.BaseRequestHandler):
         if m:
             path = str(self.value(m.group(3))).replace('\\', '/')
             backup = m.group(1).lower() == 'backup'
+            if not backup and in_use(m.group(2), self):
+                raise SqlError(3101, 'Exclusive access could not be obtained because the database is in use.')
             copy(dbfile(m.group(2)) if backup else path, path if backup else dbfile(m.group(2)))
             return None
         m = re.match(r'\s*(exec(?:ute)?\s+)?(\w+)\s*(.*)$', s, FLAGS)
