@@ -94,7 +94,7 @@ namespace OBDANEX.Tests
                     form.TxtPath.Text = Stage.Package(form, "1.0", KnownItem, NewItem);
                     form.TxtVatPerc.Text = "5";
                     stage.Answers.Enqueue(DialogResult.Yes);
-                    stage.OnMessage = message => grid = (form.GrdVersioninfo.Bottom <= form.RTBLog.Top, form.GrdVersioninfo.Rows.Count);
+                    stage.OnMessage = () => grid = (form.GrdVersioninfo.Bottom <= form.RTBLog.Top, form.GrdVersioninfo.Rows.Count);
                     form.btnImport.PerformClick();
                     Assert.True(form.IsDisposed);
                 });

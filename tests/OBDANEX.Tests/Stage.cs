@@ -27,7 +27,7 @@ namespace OBDANEX.Tests
         public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         public readonly List<string> Messages = new List<string>();
         public string FileToChoose;
-        public Action<string> OnMessage; // runs on the form's thread while the message box is up, before it is answered
+        public Action OnMessage; // runs on the form's thread while the message box is up, before it is answered
 
         public Stage(string settingsPassword = Password)
         {
@@ -117,7 +117,7 @@ namespace OBDANEX.Tests
                         if (field != null)
                         {
                             Messages.Add((string)field.GetValue(box));
-                            OnMessage?.Invoke(Messages.Last());
+                            OnMessage?.Invoke();
                             box.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
                             continue;
                         }
