@@ -214,7 +214,7 @@ namespace OBDANEX
                 modApplicationPropertyInit_dotNet.InitApplicationPrep("RPOS7");
                 Cmdlinearg = Environment.GetCommandLineArgs();
                 common_connection.initializeConnectionObject("RPOS7");
-                if (Cmdlinearg.Length != 0)
+                if (Cmdlinearg.Length > 1)
                 {
                     OptionGet = Conversions.ToInteger(Cmdlinearg[1]);
                     if (OptionGet == 1)
@@ -578,6 +578,7 @@ namespace OBDANEX
             catch (Exception ex)
             {
                 WriteLog(ex.Message, true, "Form1", "UpdateVersion");
+                throw ex;
             }
         }
         public void AddVersionInfo(string Caption, string Oldinfo, string NewInfo)
@@ -603,7 +604,7 @@ namespace OBDANEX
                     System.IO.File.Delete(Application.StartupPath + @"\Output.zip");
                 }
 
-                My.MyProject.Computer.Network.DownloadFile(URL, Application.StartupPath);
+                My.MyProject.Computer.Network.DownloadFile(URL, Application.StartupPath + @"\Output.zip");
                 // URL downloaded returns no error
                 if (File.Exists(Application.StartupPath + @"\Output.zip"))
                 {
@@ -658,7 +659,7 @@ namespace OBDANEX
             WebResponse response;
             try
             {
-                request = WebRequest.Create(TxtPath.Text);
+                request = WebRequest.Create(Conversions.ToString(e.Argument));
                 response = request.GetResponse();
             }
             catch (Exception Ex)
@@ -698,7 +699,7 @@ namespace OBDANEX
                     var bytes = new byte[4096];
                     int read = response.GetResponseStream().Read(bytes, 0, 4096); // number of bytes read to bytes byte array
                     pos += read;
-                    long percent = (long)Math.Round((double)pos * 100 / length);
+                    long percent = length > 0 ? (long)Math.Round((double)pos * 100 / length) : 0;
                     Invoke(handle, length, pos, percent, speed);
                     if ((read == 0))
                         break;
@@ -742,7 +743,12 @@ namespace OBDANEX
                     Interaction.MsgBox("Error while downloading..." + "\r\n" + Ex.Message, MsgBoxStyle.Critical, "G-DATA Import");
                 }
 
-                WriteLog(Ex.Message, true, "Form1", "Backgroundworker1_DoWork", true);
+                Invoke(new Action(() => WriteLog(Ex.Message, true, "Form1", "Backgroundworker1_DoWork", true)));
+            }
+            finally
+            {
+                response.Close();
+                fs.Close();
             }
         }
 
@@ -834,7 +840,7 @@ namespace OBDANEX
             {
                 this.Cursor = Cursors.WaitCursor;
                 Progress.Visible = true;
-                BackgroundWorker1.RunWorkerAsync();
+                BackgroundWorker1.RunWorkerAsync(TxtPath.Text);
             }
         }
         private void BtnDonwloadExit_Click(object sender, EventArgs e)
