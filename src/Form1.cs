@@ -102,6 +102,7 @@ namespace OBDANEX
             try
             {
                 WriteLog("Restoring the database from the backup");
+                SQLCONN.Close(); // the calls of InsertShadeCard leave their session open
                 SqlConnection.ClearAllPools(); // the pool keeps RPOS7 sessions open, and a restore needs exclusive access
                 Connect("MASTER");
                 try

@@ -71,6 +71,12 @@ namespace OBDANEX
             }
         }
 
+        // Ends the session that a call with CloseConnection false left open
+        public void Close()
+        {
+            Connection.Close();
+        }
+
         public DataTable GetDataTable(string Qry, SqlParameter[] Parameters)
         {
             var command = CreateCommand(Qry, 0);

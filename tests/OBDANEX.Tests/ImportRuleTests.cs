@@ -78,6 +78,25 @@ namespace OBDANEX.Tests
         }
 
         [Fact]
+        public void ShadeCardWithoutMrpStopsTheImportAndRestoresTheDatabase()
+        {
+            using (var stage = new Stage())
+            {
+                stage.Run(form =>
+                {
+                    form.TxtPath.Text = Stage.Package(form, "1.0", FileModeTests.NewItem);
+                    string data = Path.Combine(Path.GetDirectoryName(form.TxtPath.Text), "output.dat");
+                    File.WriteAllText(data, File.ReadAllText(data).Replace("<MSC_MRP>460</MSC_MRP>", "<MSC_MRP></MSC_MRP>"));
+                    form.zip(data);
+                    stage.Answers.Enqueue(DialogResult.Yes);
+                    form.btnImport.PerformClick();
+                });
+                Assert.Equal("Error:\r\nInvalid numeric value in G-DATA file.", stage.Messages.Last());
+                Assert.Equal("EMULSION WHITE", stage.Value("select group_concat(MSC_SEARCH_ITEM_NAME) from MED_SHADE_CARD"));
+            }
+        }
+
+        [Fact]
         public void FailedMasterImportToolRunIsReportedAndRestored()
         {
             using (var stage = new Stage())
