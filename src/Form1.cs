@@ -12,7 +12,6 @@ using System.IO;
 using System.Net;
 using System.Xml;
 using System.ComponentModel;
-using System.Security.Permissions;
 using System.Globalization;
 
 namespace OBDANEX
@@ -36,7 +35,6 @@ namespace OBDANEX
         }
 
         private Dictionary<string, string> dic;
-        private StreamWriter PrrStreamWtr;
         private classConnection SQLCONN;
         private SqlCommand SQLCMD;
         private SqlDataAdapter SQLADAP;
@@ -234,7 +232,7 @@ namespace OBDANEX
                         PanelImport.Visible = true;
                     }
 
-                    POSAPPPath = Conversions.ToString(common_connection.getLocalData("RPOS7PATH", "LOCAL"));
+                    POSAPPPath = common_connection.getLocalData("RPOS7PATH", "LOCAL");
                 }
 
                 ObjVerInfo = new List<VersionDetails>();
@@ -272,7 +270,6 @@ namespace OBDANEX
                         return;
                     }
 
-                    XmlDocument xd1 = new XmlDocument();
                     dic = new Dictionary<string, string>();
                     xd.Load(URL);
                     XmlNodeList nodeListOfRegions = xd.GetElementsByTagName("REGION");
@@ -478,8 +475,7 @@ namespace OBDANEX
         {
             try
             {
-                object qryError = Strings.Trim(Msg) + "\r\n";
-                RTBLog.Text = Conversions.ToString(RTBLog.Text + qryError);
+                RTBLog.Text += Strings.Trim(Msg) + "\r\n";
                 RTBLog.SelectionStart = RTBLog.Text.Length + 1;
                 RTBLog.ScrollToCaret();
                 ErrorHandler.WriteErrorLog(Msg, isError, Formname, methodname, stoprun);
@@ -682,7 +678,6 @@ namespace OBDANEX
             long length = response.ContentLength;
             ChangeTextsSafe handle = ChangeTexts;
             Invoke(handle, length, 0, 0, 0);
-            FileIOPermission Fip = new FileIOPermission(FileIOPermissionAccess.AllAccess, whereToSave);
             // saving file
             FileStream fs = new FileStream(whereToSave, FileMode.Create);
 
@@ -702,7 +697,7 @@ namespace OBDANEX
                     pos += read;
                     long percent = length > 0 ? (long)Math.Round((double)pos * 100 / length) : 0;
                     Invoke(handle, length, pos, percent, speed);
-                    if ((read == 0))
+                    if (read == 0)
                         break;
                     fs.Write(bytes, 0, read);
                     stopWatch.Stop();
@@ -756,20 +751,17 @@ namespace OBDANEX
         private bool IsConnectionAvailable()
         {
             Uri Url = new Uri("http://www.google.com/");
-            WebRequest WebRequest;
-            WebRequest = WebRequest.Create(Url);
-            WebRequest.Timeout = 10000;
+            WebRequest request = WebRequest.Create(Url);
+            request.Timeout = 10000;
             WebResponse objResp;
             try
             {
-                objResp = WebRequest.GetResponse();
+                objResp = request.GetResponse();
                 objResp.Close();
-                WebRequest = null;
                 return true;
             }
             catch (Exception ex)
             {
-                WebRequest = null;
                 return false;
             }
         }
@@ -951,9 +943,9 @@ namespace OBDANEX
                     return;
                 }
 
-                if (File.Exists(Conversions.ToString(POSAPPPath + @"\MIT\ErrLog.txt")))
+                if (File.Exists(POSAPPPath + @"\MIT\ErrLog.txt"))
                 {
-                    File.Delete(Conversions.ToString(POSAPPPath + @"\MIT\ErrLog.txt"));
+                    File.Delete(POSAPPPath + @"\MIT\ErrLog.txt");
                 }
 
                 TxtPath.Enabled = false;
@@ -967,7 +959,7 @@ namespace OBDANEX
                 WriteLog(Strings.StrDup(40, "="));
                 WriteLog("Import - Begin started...");
                 WriteLog(Strings.StrDup(40, "="));
-                WriteLog("TaxValue given by the User is : " + Conversions.ToString(Conversion.Val(Conversion.Val(TxtVatPerc.Text))));
+                WriteLog("TaxValue given by the User is : " + Conversions.ToString(Conversion.Val(TxtVatPerc.Text)));
                 if (OptAllItem.Checked)
                 {
                     WriteLog("Update TAX% for all Items option selected by the user.");
@@ -1140,7 +1132,7 @@ namespace OBDANEX
                     {
                         WriteLog("Duplicate Vendor code found for the same combination of Items. Please refer the Log file");
                         WriteLog("------------------------------------------------------------------------------------------");
-                        for (int rowno = 0, loopTo = objDataTable.Rows.Count - 1; rowno <= loopTo; rowno++)
+                        for (int rowno = 0; rowno < objDataTable.Rows.Count; rowno++)
                             WriteLog(objDataTable.Rows[rowno]["ItemName"].ToString());
                         WriteLog("------------------------------------------------------------------------------------------");
                         throw new Exception("Duplicate Vendor code found for the same combination of Items. Please refer the Log file");
@@ -1170,7 +1162,7 @@ namespace OBDANEX
                     }
 
                     CurVATPerc = "";
-                    string strPerc = Conversions.ToString(Conversion.Val(Conversion.Val(TxtVatPerc.Text)));
+                    string strPerc = Conversions.ToString(Conversion.Val(TxtVatPerc.Text));
                     sqlResult = null;
                     string strTaxCode = Conversions.ToString(SQLCONN.GetValueFromTbl("select isnull(mtm_tax_code,0) from med_tax_mast where mtm_tngst_rate = " + strPerc, true, ref sqlResult, 0));
                     if (Conversion.Val(strTaxCode) != 0)
@@ -1217,11 +1209,11 @@ namespace OBDANEX
                     var rstCat = SQLCONN.GetDataTable(query, null);
                     if (rstCat.Rows.Count > 0)
                     {
-                        for (int rowno = 0, loopTo1 = rstCat.Rows.Count - 1; rowno <= loopTo1; rowno++)
+                        for (int rowno = 0; rowno < rstCat.Rows.Count; rowno++)
                         {
                             query = "Proc_AP_ShadeMarginTaxRepost " + rstCat.Rows[rowno]["TaxPerc"].ToString() + ",'" + SqlQuote(rstCat.Rows[rowno]["Cat2"]) + "','" + SqlQuote(rstCat.Rows[rowno]["Cat4"]) + "','" + SqlQuote(rstCat.Rows[rowno]["Cat3"]) + "'";
                             sqlResult = null;
-                            SQLCONN.ExecuteQry(query.ToString(), true, ref sqlResult, 0);
+                            SQLCONN.ExecuteQry(query, true, ref sqlResult, 0);
                         }
                     }
 
@@ -1313,23 +1305,20 @@ namespace OBDANEX
         {
             GrdVersioninfo.Height = GrdVersioninfo.Rows.Count * GrdVersioninfo.Rows[0].Height + 10;
             GrdVersioninfo.Location = StsBar.Location;
-            {
-                var withBlock = GrdVersioninfo;
-                withBlock.DisplayLayout.Reset();
-                withBlock.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
-                withBlock.ContextMenu = new System.Windows.Forms.ContextMenu();
-                withBlock.DisplayLayout.ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle.SingleBand;
-                withBlock.DisplayLayout.Appearance.BackColor = Color.White;
-                withBlock.UseFlatMode = Infragistics.Win.DefaultableBoolean.True;
-                withBlock.DisplayLayout.Override.ColumnAutoSizeMode = Infragistics.Win.UltraWinGrid.ColumnAutoSizeMode.AllRowsInBand;
-                withBlock.DisplayLayout.GroupByBox.Hidden = true;
-                withBlock.DisplayLayout.Scrollbars = Infragistics.Win.UltraWinGrid.Scrollbars.None;
-                withBlock.DisplayLayout.Override.CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.RowSelect;
-                withBlock.DisplayLayout.Bands[0].ColHeadersVisible = false;
-                withBlock.DisplayLayout.CaptionVisible = Infragistics.Win.DefaultableBoolean.False;
-                withBlock.DisplayLayout.AutoFitStyle = Infragistics.Win.UltraWinGrid.AutoFitStyle.ResizeAllColumns;
-                withBlock.DisplayLayout.Override.RowSelectors = Infragistics.Win.DefaultableBoolean.False;
-            }
+            GrdVersioninfo.DisplayLayout.Reset();
+            GrdVersioninfo.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
+            GrdVersioninfo.ContextMenu = new System.Windows.Forms.ContextMenu();
+            GrdVersioninfo.DisplayLayout.ViewStyle = Infragistics.Win.UltraWinGrid.ViewStyle.SingleBand;
+            GrdVersioninfo.DisplayLayout.Appearance.BackColor = Color.White;
+            GrdVersioninfo.UseFlatMode = Infragistics.Win.DefaultableBoolean.True;
+            GrdVersioninfo.DisplayLayout.Override.ColumnAutoSizeMode = Infragistics.Win.UltraWinGrid.ColumnAutoSizeMode.AllRowsInBand;
+            GrdVersioninfo.DisplayLayout.GroupByBox.Hidden = true;
+            GrdVersioninfo.DisplayLayout.Scrollbars = Infragistics.Win.UltraWinGrid.Scrollbars.None;
+            GrdVersioninfo.DisplayLayout.Override.CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.RowSelect;
+            GrdVersioninfo.DisplayLayout.Bands[0].ColHeadersVisible = false;
+            GrdVersioninfo.DisplayLayout.CaptionVisible = Infragistics.Win.DefaultableBoolean.False;
+            GrdVersioninfo.DisplayLayout.AutoFitStyle = Infragistics.Win.UltraWinGrid.AutoFitStyle.ResizeAllColumns;
+            GrdVersioninfo.DisplayLayout.Override.RowSelectors = Infragistics.Win.DefaultableBoolean.False;
         }
         private void TxtPath_KeyPress(object sender, KeyPressEventArgs e)
         {
