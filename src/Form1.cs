@@ -30,7 +30,7 @@ namespace OBDANEX
             KeyDown += Form1_KeyDown;
             Load += Form1_Load;
             ReapplyMsg = false;
-            GV = "";
+            GdataVersion = "";
             InitializeComponent();
         }
 
@@ -46,7 +46,7 @@ namespace OBDANEX
         private int ImportOptionType;
         private bool ReapplyMsg;
         private string whereToSave;
-        private string GV;
+        private string GdataVersion;
 
         // Doubles single quotes so that a value can be placed inside a quoted SQL literal
         private static string SqlQuote(object value)
@@ -124,7 +124,7 @@ namespace OBDANEX
             {
                 LblMsg.Text = "";
                 LblDownloadmsg.Text = "";
-                GV = "";
+                GdataVersion = "";
                 TxtPath.Text = "";
                 BtnDownload.Enabled = true;
                 BtnDonwloadExit.Enabled = true;
@@ -285,32 +285,32 @@ namespace OBDANEX
             catch (SqlException SqlExcep)
             {
                 WriteLog(SqlExcep.Message, true, "Form1", "Form1_Load");
-                string a1;
+                string message;
                 if (SqlExcep.Number == 102)
                 {
-                    a1 = " Incorrect syntax. Cannot execute the query ";
+                    message = " Incorrect syntax. Cannot execute the query ";
                 }
                 else if (SqlExcep.Number == 3202 | SqlExcep.Number == 2)
                 {
-                    a1 = " Error occured while connecting to SQL SERVER. Check whether sql service is running or not";
+                    message = " Error occured while connecting to SQL SERVER. Check whether sql service is running or not";
                 }
                 else if (SqlExcep.Number == 911)
                 {
-                    a1 = " Database not found ";
+                    message = " Database not found ";
                 }
                 else if (SqlExcep.Number == 4060)
                 {
-                    a1 = " System can't login the database. Please check database and login credentials";
+                    message = " System can't login the database. Please check database and login credentials";
                 }
                 else if (SqlExcep.Number == 18456)
                 {
-                    a1 = " Login failed. Please make sure that user name and password are correct";
+                    message = " Login failed. Please make sure that user name and password are correct";
                 }
                 else
                 {
-                    a1 = SqlExcep.Message;
+                    message = SqlExcep.Message;
                 }
-                Interaction.MsgBox(a1, MsgBoxStyle.Critical, "G-DATA Import");
+                Interaction.MsgBox(message, MsgBoxStyle.Critical, "G-DATA Import");
                 Application.Exit();
             }
             catch (Exception Excep)
@@ -826,7 +826,7 @@ namespace OBDANEX
             if (Strings.Trim(serverpath) != "")
             {
                 TxtPath.Text = serverpath;
-                GV = Strings.Mid(cmbregion.Text, Strings.InStr(cmbregion.Text, "Ver", Microsoft.VisualBasic.CompareMethod.Binary) + 5);
+                GdataVersion = Strings.Mid(cmbregion.Text, Strings.InStr(cmbregion.Text, "Ver", Microsoft.VisualBasic.CompareMethod.Binary) + 5);
             }
 
             if (TxtPath.Text != "" & whereToSave != "")
@@ -954,7 +954,7 @@ namespace OBDANEX
                 btnExit.Enabled = false;
                 btnfolder.Enabled = false;
                 string query;
-                string CurVATPerc;
+                string qryTaxUpdate;
                 this.Cursor = Cursors.WaitCursor;
                 WriteLog(Strings.StrDup(40, "="));
                 WriteLog("Import - Begin started...");
@@ -1161,7 +1161,7 @@ namespace OBDANEX
                         throw new Exception("MIT migration failed due to some unexpected error or interruption");
                     }
 
-                    CurVATPerc = "";
+                    qryTaxUpdate = "";
                     string strPerc = Conversions.ToString(Conversion.Val(TxtVatPerc.Text));
                     sqlResult = null;
                     string strTaxCode = Conversions.ToString(SQLCONN.GetValueFromTbl("select isnull(mtm_tax_code,0) from med_tax_mast where mtm_tngst_rate = " + strPerc, true, ref sqlResult, 0));
@@ -1170,24 +1170,24 @@ namespace OBDANEX
                         if (OptAllItem.Checked)
                         {
                             WriteLog("Updating the given Tax% to all items in item hdr");
-                            CurVATPerc = "update med_item_hdr set mih_purtax_code = " + Conversions.ToString(Conversion.Val(strTaxCode)) + ",mih_saletax_code = " + Conversions.ToString(Conversion.Val(strTaxCode)) + " where mih_item_code between 1 and 500000";
+                            qryTaxUpdate = "update med_item_hdr set mih_purtax_code = " + Conversions.ToString(Conversion.Val(strTaxCode)) + ",mih_saletax_code = " + Conversions.ToString(Conversion.Val(strTaxCode)) + " where mih_item_code between 1 and 500000";
                             sqlResult = null;
-                            SQLCONN.ExecuteQry(CurVATPerc, true, ref sqlResult, 0);
+                            SQLCONN.ExecuteQry(qryTaxUpdate, true, ref sqlResult, 0);
                         }
                         else
                         {
                             WriteLog("Updating the given Tax% to only new items in item hdr");
-                            CurVATPerc = "update MIH set MIH.mih_purtax_code = " + Conversions.ToString(Conversion.Val(strTaxCode)) + ",MIH.mih_saletax_code = " + Conversions.ToString(Conversion.Val(strTaxCode));
-                            CurVATPerc += " from med_item_hdr MIH where mih.mih_item_code between 1 and 500000 and MIH.mih_vendor_code not in (select mih_vendor_code from AP_TEMP_ITEM_HDR where mih_item_code between 1 and 500000)";
+                            qryTaxUpdate = "update MIH set MIH.mih_purtax_code = " + Conversions.ToString(Conversion.Val(strTaxCode)) + ",MIH.mih_saletax_code = " + Conversions.ToString(Conversion.Val(strTaxCode));
+                            qryTaxUpdate += " from med_item_hdr MIH where mih.mih_item_code between 1 and 500000 and MIH.mih_vendor_code not in (select mih_vendor_code from AP_TEMP_ITEM_HDR where mih_item_code between 1 and 500000)";
                             sqlResult = null;
-                            SQLCONN.ExecuteQry(CurVATPerc, true, ref sqlResult, 0);
+                            SQLCONN.ExecuteQry(qryTaxUpdate, true, ref sqlResult, 0);
 
                             WriteLog("Updating the given old Tax% to AP_ITEM for old items");
-                            CurVATPerc = "update AI set AI.purchasetax = (select mtm_tngst_rate from med_tax_mast where mtm_tax_code = ATIH.mih_purtax_code),";
-                            CurVATPerc += "AI.salestax = (select mtm_tngst_rate from med_tax_mast where mtm_tax_code = ATIH.mih_saletax_code) ";
-                            CurVATPerc += "from AP_ITEM AI inner join AP_TEMP_ITEM_HDR ATIH on mih_vendor_code = vendorcode where mih_item_code between 1 and 500000 ";
+                            qryTaxUpdate = "update AI set AI.purchasetax = (select mtm_tngst_rate from med_tax_mast where mtm_tax_code = ATIH.mih_purtax_code),";
+                            qryTaxUpdate += "AI.salestax = (select mtm_tngst_rate from med_tax_mast where mtm_tax_code = ATIH.mih_saletax_code) ";
+                            qryTaxUpdate += "from AP_ITEM AI inner join AP_TEMP_ITEM_HDR ATIH on mih_vendor_code = vendorcode where mih_item_code between 1 and 500000 ";
                             sqlResult = null;
-                            SQLCONN.ExecuteQry(CurVATPerc, true, ref sqlResult, 0);
+                            SQLCONN.ExecuteQry(qryTaxUpdate, true, ref sqlResult, 0);
                         }
                     }
 
@@ -1228,33 +1228,33 @@ namespace OBDANEX
                 LblMsg.Text = "";
                 this.Refresh();
                 Err = true;
-                string a;
+                string message;
                 if (sqlEx.Number == 102)
                 {
-                    a = " Incorrect syntax. Cannot execute the query ";
+                    message = " Incorrect syntax. Cannot execute the query ";
                 }
                 else if (sqlEx.Number == 3202 | sqlEx.Number == 2)
                 {
-                    a = " Error occured while connecting to SQL SERVER. Check whether sql service is running or not";
+                    message = " Error occured while connecting to SQL SERVER. Check whether sql service is running or not";
                 }
                 else if (sqlEx.Number == 911)
                 {
-                    a = " Database not found ";
+                    message = " Database not found ";
                 }
                 else if (sqlEx.Number == 4060)
                 {
-                    a = " System can't login the database. Please check database and login credentials";
+                    message = " System can't login the database. Please check database and login credentials";
                 }
                 else if (sqlEx.Number == 18456)
                 {
-                    a = " Login failed. Please make sure that user name and password are correct";
+                    message = " Login failed. Please make sure that user name and password are correct";
                 }
                 else
                 {
-                    a = sqlEx.Message;
+                    message = sqlEx.Message;
                 }
 
-                Interaction.MsgBox(a, MsgBoxStyle.Critical, "G-DATA Import");
+                Interaction.MsgBox(message, MsgBoxStyle.Critical, "G-DATA Import");
                 if (shadesRestore == true)
                 {
                     RestoreDatabase();
